@@ -1,0 +1,235 @@
+using System;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class Dice : MonoBehaviour
+{
+	[NonSerialized]
+	public static int drop;
+
+	public float counter;
+
+	public bool count;
+
+	public LudoGame gameScript;
+
+	public CPU cpuScript;
+
+	public setup SetUp;
+
+	public AudioClip diceSound;
+
+	public GameObject Player1Button;
+
+	public GameObject Player2Button;
+
+	public GameObject Player3Button;
+
+	public GameObject Player4Button;
+
+	public Dice()
+	{
+	}
+
+	public virtual void Start()
+	{
+		this.Player1Button.SetActive(false);
+		this.Player2Button.SetActive(false);
+		this.Player3Button.SetActive(false);
+		this.Player4Button.SetActive(false);
+		this.gameScript = (LudoGame)GameObject.Find("game").GetComponent(typeof(LudoGame));
+		this.cpuScript = (CPU)GameObject.Find("CPU").GetComponent(typeof(CPU));
+	}
+    public virtual void Update()
+    {
+        bool flag = true;
+        if (this.gameScript.players[LudoGame.turn] == 1)
+        {
+            this.Player1Button.SetActive(true);
+        }
+        else if (this.gameScript.players[LudoGame.turn] == 2)
+        {
+            this.Player1Button.SetActive(false);
+        }
+
+        print(LudoGame.throwNo);
+        if (this.count == flag)
+        {
+            this.counter += (float)10 * Time.deltaTime;
+            this.transform.Rotate((float)1000 * Time.deltaTime, (float)1000 * Time.deltaTime, (float)1000 * Time.deltaTime);
+            if (this.counter >= (float)10)
+            {
+                this.counter = 0;
+                this.count = false;
+                this.gameScript.DiceSound();
+                this.SetDice();
+            }
+        }
+    }
+
+	public virtual void OnMouseUp()
+	{
+		if (LudoGame.gameMode == 4 && LudoGame.winner == 0 && this.gameScript.players[LudoGame.turn] == 1 && !this.count)
+		{
+			Dice.drop = UnityEngine.Random.Range(1, 7);
+			this.count = true;
+		}
+	}
+
+	public virtual void CPUDice()
+	{
+		if (!this.count)
+		{
+			Dice.drop = UnityEngine.Random.Range(1, 7);
+			this.count = true;
+			this.Player1Button.SetActive(false);
+			this.Player2Button.SetActive(false);
+			this.Player3Button.SetActive(false);
+			this.Player4Button.SetActive(false);
+		}
+	}
+
+	public virtual void SetDice()
+	{
+		int num = Dice.drop;
+		switch (num)
+		{
+		case 2:
+		{
+			this.transform.eulerAngles = new Vector3(90, (float)45, (float)0);
+			break;
+		}
+		case 1:
+		{
+			this.transform.eulerAngles = new Vector3(0, (float)135, (float)180);
+			break;
+		}
+		case 3:
+		{
+			this.transform.eulerAngles = new Vector3(0, (float)45, (float)-90);
+			break;
+		}
+		case 4:
+		{
+			this.transform.eulerAngles = new Vector3(0, (float)45, (float)90);
+			break;
+		}
+		case 5:
+		{
+			this.transform.eulerAngles = new Vector3(-90, (float)45, (float)0);
+			break;
+		}
+		case 6:
+		{
+			this.transform.eulerAngles = new Vector3(0, (float)135, (float)0);
+			break;
+		}
+		}
+		LudoGame.diceNo = Dice.drop;
+		LudoGame.throwNo--;
+		this.ChangeMode();
+	}
+
+	public virtual void ChangeMode()
+	{
+		bool boolean = default(bool);
+		boolean = this.CheckForMove();
+		if (boolean)
+		{
+			LudoGame.gameMode = 3;
+			this.cpuScript.isSelect = false;
+		}
+		else
+		{
+			if (LudoGame.diceNo == 6)
+			{
+				LudoGame.throwNo = 1;
+			}
+			if (LudoGame.throwNo > 0)
+			{
+				this.cpuScript.isThrow = false;
+				this.cpuScript.isSelect = false;
+			}
+			else if (this.gameScript.players[LudoGame.turn] == 1)
+			{
+				LudoGame.throwNo = 1;
+				this.cpuScript.isThrow = false;
+				this.cpuScript.isSelect = false;
+				this.Invoke("DelayedChangePlayer", (float)0.5);
+			}
+			else if (this.gameScript.players[LudoGame.turn] == 2)
+			{
+				this.gameScript.ChangePlayer();
+			}
+		}
+	}
+
+	public virtual void DelayedChangePlayer()
+	{
+		this.gameScript.ChangePlayer();
+	}
+
+	public virtual void nextt()
+	{
+		if (!this.count && PlayerPrefs.GetInt("tgemes") >= 5)
+		{
+			Dice.drop = UnityEngine.Random.Range(1, 7);
+			LudoGame.throwNo--;
+			this.count = true;
+			PlayerPrefs.SetInt("tgemes", PlayerPrefs.GetInt("tgemes") - 5);
+		}
+	}
+
+	public virtual bool CheckForMove()
+	{
+		int num = 0;
+		GameObject[] array = null;
+		int num2 = LudoGame.turn;
+		switch (num2)
+		{
+		case 1:
+		{
+			array = GameObject.FindGameObjectsWithTag("P1");
+			num = 1;
+			break;
+		}
+		case 2:
+		{
+			array = GameObject.FindGameObjectsWithTag("P2");
+			num = 2;
+			break;
+		}
+		case 3:
+		{
+			array = GameObject.FindGameObjectsWithTag("P3");
+			num = 3;
+			break;
+		}
+		case 4:
+		{
+			array = GameObject.FindGameObjectsWithTag("P4");
+			num = 4;
+			break;
+		}
+		}
+		bool flag = default(bool);
+		GameObject[] array2 = array;
+		int length = ((System.Array)array2).Length;
+		for (int i = 0; i < length; i++)
+		{
+			GameObject gameObject = array2[i];
+			flag = ((piece1)gameObject.GetComponent(typeof(piece1))).CanIMove(Dice.drop, num);
+			if (flag)
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
