@@ -130,18 +130,18 @@ public class GameTests
 	[Fact]
 	public void PiecesPassOtherHousesAndEnterTheirOwnByExactCount()
 	{
-		LudoGame game = Start(1, 1, 0, 0, 1);
+		LudoGame game = Start(1, 0, 1, 0, 1);
 		piece1 runner = Put(game.p1pieces[0], 8);
 		Throw(1, 4);
 		runner.Click(1);
 		Assert.Equal((0, 1, 12), (LudoGame.Occupancy[9], LudoGame.Occupancy[17], runner.road));
-		Assert.Equal(2, LudoGame.turn);
-		piece1 last = Put(game.p2pieces[0], 38);
-		Assert.False(last.CanIMove(6, 2));
-		Throw(2, 4);
-		last.Click(2);
-		Assert.Equal((2, 2), (last.pMode, LudoGame.Occupancy[13]));
-		Assert.False(last.CanIMove(1, 2));
+		Assert.Equal(3, LudoGame.turn);
+		piece1 last = Put(game.p3pieces[0], 38);
+		Assert.False(last.CanIMove(6, 3));
+		Throw(3, 4);
+		last.Click(3);
+		Assert.Equal((2, 3), (last.pMode, LudoGame.Occupancy[27]));
+		Assert.False(last.CanIMove(1, 3));
 	}
 
 	[Fact]
