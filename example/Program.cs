@@ -15,7 +15,7 @@ public static class LudoScene
 		return g;
 	}
 
-	// A point on the board at a radius and an angle in degrees (player 1 at the bottom, then clockwise).
+	// A point on the board at a radius and an angle in degrees (player 1 nearest the camera, then anticlockwise seen from above).
 	static GameObject Place(string name, float radius, float angle) => Add(name, radius * MathF.Sin(angle * MathF.PI / 180), 0, -radius * MathF.Cos(angle * MathF.PI / 180));
 
 	// The game scene: seats of players 1 to 4 (0 empty, 1 human, 2 CPU), then who throws first.
