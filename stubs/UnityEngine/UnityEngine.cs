@@ -48,7 +48,7 @@ namespace UnityEngine
 
 		static void Each(string method, Func<MonoBehaviour, bool> take)
 		{
-			foreach (var b in objects.Where(Live).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+			foreach (var b in Found.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
 				if (Live(b.gameObject) && take(b))
 					Call(b, method);
 		}
