@@ -90,9 +90,11 @@ public class GameTests
 			Assert.Equal((1, 3), (LudoGame.turn, LudoGame.gameMode));
 		else
 		{
-			Assert.Equal((1, 4), (LudoGame.turn, LudoGame.gameMode));
+			// No move: a click within the half-second before the turn passes throws nothing.
+			GameObject.Find("dice").SendMessage("OnMouseUp");
+			Assert.Equal((1, false), (LudoGame.turn, Dice.count));
 			Frames(5);
-			Assert.Equal(2, LudoGame.turn);
+			Assert.Equal((2, 4), (LudoGame.turn, LudoGame.gameMode));
 		}
 	}
 

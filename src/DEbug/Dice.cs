@@ -155,6 +155,7 @@ public class Dice : MonoBehaviour
 			else if (this.gameScript.players[LudoGame.turn] == 1)
 			{
 				LudoGame.throwNo = 1;
+				LudoGame.gameMode = 0;
 				this.cpuScript.isThrow = false;
 				this.cpuScript.isSelect = false;
 				this.Invoke("DelayedChangePlayer", (float)0.5);
