@@ -50,7 +50,7 @@ public class CPU : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				this.counter += (float)1 * Time.deltaTime;
+				this.counter += Time.deltaTime;
 			}
 		}
 		if (LudoGame.gameMode == 3 && this.gameScript.players[LudoGame.turn] == 2 && !this.isSelect)
@@ -63,7 +63,7 @@ public class CPU : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				this.counter += (float)1 * Time.deltaTime;
+				this.counter += Time.deltaTime;
 			}
 		}
 	}

@@ -57,9 +57,9 @@ public class Dice : MonoBehaviour
         print(LudoGame.throwNo);
         if (this.count == flag)
         {
-            this.counter += (float)10 * Time.deltaTime;
-            this.transform.Rotate((float)1000 * Time.deltaTime, (float)1000 * Time.deltaTime, (float)1000 * Time.deltaTime);
-            if (this.counter >= (float)10)
+            this.counter += 10 * Time.deltaTime;
+            this.transform.Rotate(1000 * Time.deltaTime, 1000 * Time.deltaTime, 1000 * Time.deltaTime);
+            if (this.counter >= 10)
             {
                 this.counter = 0;
                 this.count = false;
@@ -98,32 +98,32 @@ public class Dice : MonoBehaviour
 		{
 		case 2:
 		{
-			this.transform.eulerAngles = new Vector3(90, (float)45, (float)0);
+			this.transform.eulerAngles = new Vector3(90, 45, 0);
 			break;
 		}
 		case 1:
 		{
-			this.transform.eulerAngles = new Vector3(0, (float)135, (float)180);
+			this.transform.eulerAngles = new Vector3(0, 135, 180);
 			break;
 		}
 		case 3:
 		{
-			this.transform.eulerAngles = new Vector3(0, (float)45, (float)-90);
+			this.transform.eulerAngles = new Vector3(0, 45, -90);
 			break;
 		}
 		case 4:
 		{
-			this.transform.eulerAngles = new Vector3(0, (float)45, (float)90);
+			this.transform.eulerAngles = new Vector3(0, 45, 90);
 			break;
 		}
 		case 5:
 		{
-			this.transform.eulerAngles = new Vector3(-90, (float)45, (float)0);
+			this.transform.eulerAngles = new Vector3(-90, 45, 0);
 			break;
 		}
 		case 6:
 		{
-			this.transform.eulerAngles = new Vector3(0, (float)135, (float)0);
+			this.transform.eulerAngles = new Vector3(0, 135, 0);
 			break;
 		}
 		}
@@ -158,7 +158,7 @@ public class Dice : MonoBehaviour
 				LudoGame.gameMode = 0;
 				this.cpuScript.isThrow = false;
 				this.cpuScript.isSelect = false;
-				this.Invoke("DelayedChangePlayer", (float)0.5);
+				this.Invoke("DelayedChangePlayer", 0.5f);
 			}
 			else if (this.gameScript.players[LudoGame.turn] == 2)
 			{

@@ -297,8 +297,8 @@ public class LudoGame : UnityEngine.MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.skin = this.ludoSkin;
-		GUI.matrix = Matrix4x4.Scale(new Vector3((float)Screen.width / 800, (float)Screen.height / 550, (float)1));
-		if (LudoGame.winner != 0 && GUI.Button(new Rect((float)290, (float)500, (float)219, (float)35), string.Empty, "mainmenu"))
+		GUI.matrix = Matrix4x4.Scale(new Vector3((float)Screen.width / 800, (float)Screen.height / 550, 1));
+		if (LudoGame.winner != 0 && GUI.Button(new Rect(290, 500, 219, 35), string.Empty, "mainmenu"))
 		{
 			Application.LoadLevel(0);
 			UnityEngine.Object.Destroy(this.gameObject);
