@@ -70,13 +70,11 @@ public class CPU : UnityEngine.MonoBehaviour
 
 	public virtual void SelectPiece()
 	{
-		int[] array = null;
-		array = new int[4];
+		int[] array = new int[4];
 		int num = 0;
 		int num2 = 0;
 		int num3 = 0;
-		int num4 = LudoGame.turn;
-		switch (num4)
+		switch (LudoGame.turn)
 		{
 		case 1:
 		{
@@ -176,23 +174,15 @@ public class CPU : UnityEngine.MonoBehaviour
 	public virtual int GetPieceScore(GameObject piece)
 	{
 		int result = 0;
-		int num = 0;
-		bool flag = default(bool);
-		bool flag2 = default(bool);
-		int num2 = 0;
-		bool flag3 = default(bool);
-		int num3 = 0;
-		piece1 piece1 = null;
-		piece1 = (piece1)piece.GetComponent(typeof(piece1));
-		num = piece1.pMode;
+		piece1 piece1 = (piece1)piece.GetComponent(typeof(piece1));
+		int num = piece1.pMode;
 		if (num == 2)
 		{
 			return 0;
 		}
 		if (num == 0 && LudoGame.diceNo == 6)
 		{
-			num3 = piece1.sField;
-			if (LudoGame.Occupancy[num3] != LudoGame.turn)
+			if (LudoGame.Occupancy[piece1.sField] != LudoGame.turn)
 			{
 				result += this.newPiece;
 			}
@@ -207,22 +197,18 @@ public class CPU : UnityEngine.MonoBehaviour
 		}
 		if (num == 1)
 		{
-			flag = piece1.CanCPUMove();
-			if (flag)
+			if (piece1.CanCPUMove())
 			{
 				result += 100;
-				flag2 = piece1.CanCPUEat();
-				if (flag2)
+				if (piece1.CanCPUEat())
 				{
 					result += this.canEat;
 				}
-				flag3 = piece1.IsCPUHouse();
-				if (flag3)
+				if (piece1.IsCPUHouse())
 				{
 					result += this.inHouse;
 				}
-				num2 = piece1.road;
-				result += num2 * this.roadValue;
+				result += piece1.road * this.roadValue;
 			}
 			else
 			{

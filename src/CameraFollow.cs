@@ -35,9 +35,7 @@ public class CameraFollow : UnityEngine.MonoBehaviour
 		{
 			Quaternion quaternion = Quaternion.LookRotation(this.target.position - this.transform.position);
 			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, quaternion, Time.deltaTime * this.damping);
-			float num = 0;
-			num = Vector3.Distance(this.transform.position, this.transArray[LudoGame.winner].position);
-			if (num > this.dist)
+			if (Vector3.Distance(this.transform.position, this.transArray[LudoGame.winner].position) > this.dist)
 			{
 				this.transform.Translate(0, 0, 50 * Time.deltaTime);
 			}

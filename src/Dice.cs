@@ -44,7 +44,6 @@ public class Dice : MonoBehaviour
 	}
     public virtual void Update()
     {
-        bool flag = true;
         if (this.gameScript.players[LudoGame.turn] == 1)
         {
             this.Player1Button.SetActive(true);
@@ -55,7 +54,7 @@ public class Dice : MonoBehaviour
         }
 
         print(LudoGame.throwNo);
-        if (this.count == flag)
+        if (this.count)
         {
             this.counter += 10 * Time.deltaTime;
             this.transform.Rotate(1000 * Time.deltaTime, 1000 * Time.deltaTime, 1000 * Time.deltaTime);
@@ -93,8 +92,7 @@ public class Dice : MonoBehaviour
 
 	public virtual void SetDice()
 	{
-		int num = Dice.drop;
-		switch (num)
+		switch (Dice.drop)
 		{
 		case 2:
 		{
@@ -134,9 +132,7 @@ public class Dice : MonoBehaviour
 
 	public virtual void ChangeMode()
 	{
-		bool boolean = default(bool);
-		boolean = this.CheckForMove();
-		if (boolean)
+		if (this.CheckForMove())
 		{
 			LudoGame.gameMode = 3;
 			this.cpuScript.isSelect = false;
@@ -187,8 +183,7 @@ public class Dice : MonoBehaviour
 	{
 		int num = 0;
 		GameObject[] array = null;
-		int num2 = LudoGame.turn;
-		switch (num2)
+		switch (LudoGame.turn)
 		{
 		case 1:
 		{
@@ -215,14 +210,9 @@ public class Dice : MonoBehaviour
 			break;
 		}
 		}
-		bool flag = default(bool);
-		GameObject[] array2 = array;
-		int length = ((System.Array)array2).Length;
-		for (int i = 0; i < length; i++)
+		foreach (GameObject gameObject in array)
 		{
-			GameObject gameObject = array2[i];
-			flag = ((piece1)gameObject.GetComponent(typeof(piece1))).CanIMove(Dice.drop, num);
-			if (flag)
+			if (((piece1)gameObject.GetComponent(typeof(piece1))).CanIMove(Dice.drop, num))
 			{
 				return true;
 			}

@@ -97,8 +97,7 @@ public class LudoGame : UnityEngine.MonoBehaviour
 
 	public virtual void Awake()
 	{
-		setup setup = null;
-		setup = (setup)GameObject.Find("setup").GetComponent(typeof(setup));
+		setup setup = (setup)GameObject.Find("setup").GetComponent(typeof(setup));
 		this.players[1] = setup.p1set;
 		this.players[2] = setup.p2set;
 		this.players[3] = setup.p3set;
@@ -117,9 +116,7 @@ public class LudoGame : UnityEngine.MonoBehaviour
 		LudoGame.gameMode = 4;
 		this.cpuScript.isThrow = false;
 		this.cpuScript.isSelect = false;
-		GameObject gameObject = null;
-		gameObject = GameObject.Find("setup");
-		UnityEngine.Object.Destroy(gameObject);
+		UnityEngine.Object.Destroy(GameObject.Find("setup"));
 	}
 
 	public virtual void Update()
@@ -136,7 +133,6 @@ public class LudoGame : UnityEngine.MonoBehaviour
 
 	public virtual void CreatePlayers()
 	{
-		int num = 0;
 		Vector3 vector = default(Vector3);
 		GameObject gameObject = null;
 		if (this.players[1] == 1 || this.players[1] == 2)
@@ -145,8 +141,6 @@ public class LudoGame : UnityEngine.MonoBehaviour
 			int num2 = 1;
 			while (num2 <= 4)
 			{
-				vector = default(Vector3);
-				gameObject = null;
 				vector = GameObject.Find(this.p1base[num2]).transform.position;
 				gameObject = (GameObject)UnityEngine.Object.Instantiate(this.Player1PieceTemplate, vector, Quaternion.identity);
 				LudoGame.p1start[num2] = 1;
@@ -245,8 +239,7 @@ public class LudoGame : UnityEngine.MonoBehaviour
 	{
 		int num = 0;
 		string text = null;
-		int num2 = a;
-		switch (num2)
+		switch (a)
 		{
 		case 1:
 		{
@@ -269,17 +262,9 @@ public class LudoGame : UnityEngine.MonoBehaviour
 			break;
 		}
 		}
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag(text);
-		int num3 = 0;
-		GameObject[] array2 = array;
-		int length = ((System.Array)array2).Length;
-		for (int i = 0; i < length; i++)
+		foreach (GameObject gameObject in GameObject.FindGameObjectsWithTag(text))
 		{
-			GameObject gameObject = array2[i];
-			num3 = 0;
-			num3 = ((piece1)gameObject.GetComponent(typeof(piece1))).pMode;
-			if (num3 == 1)
+			if (((piece1)gameObject.GetComponent(typeof(piece1))).pMode == 1)
 			{
 				num++;
 			}
