@@ -50,14 +50,14 @@ public class piece1 : UnityEngine.MonoBehaviour
 		{
 			return (this.sField + 51) % 56 + r - 39;
 		}
-		int num = ((this.sField - 1) / 14 * 10 + r) % 40;
-		return num / 10 * 14 + num % 10 + 1;
+		int track = ((this.sField - 1) / 14 * 10 + r) % 40;
+		return track / 10 * 14 + track % 10 + 1;
 	}
 
 	public virtual bool CanIMove(int drop, int player)
 	{
-		int num = this.GetRoad(drop);
-		return this.pMode != 2 && (this.pMode == 1 || drop == 6) && num <= 43 && LudoGame.Occupancy[this.GetField(num)] != player;
+		int newRoad = this.GetRoad(drop);
+		return this.pMode != 2 && (this.pMode == 1 || drop == 6) && newRoad <= 43 && LudoGame.Occupancy[this.GetField(newRoad)] != player;
 	}
 
 	public virtual bool CanCPUMove()
@@ -81,20 +81,20 @@ public class piece1 : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		int num = this.GetRoad(LudoGame.diceNo);
-		int num2 = this.GetField(num);
+		int newRoad = this.GetRoad(LudoGame.diceNo);
+		int field = this.GetField(newRoad);
 		if (this.pMode == 1)
 		{
 			LudoGame.Occupancy[this.GetField(this.road)] = 0;
 		}
-		if (LudoGame.Occupancy[num2] != 0)
+		if (LudoGame.Occupancy[field] != 0)
 		{
-			this.SendHome(LudoGame.Occupancy[num2], num2);
+			this.SendHome(LudoGame.Occupancy[field], field);
 		}
-		LudoGame.Occupancy[num2] = player;
-		this.road = num;
-		this.pMode = num >= 40 ? 2 : 1;
-		this.transform.position = GameObject.Find(num2.ToString()).transform.position;
+		LudoGame.Occupancy[field] = player;
+		this.road = newRoad;
+		this.pMode = newRoad >= 40 ? 2 : 1;
+		this.transform.position = GameObject.Find(field.ToString()).transform.position;
 		this.gameScript.MoveSound();
 		if (LudoGame.diceNo == 6)
 		{
@@ -109,16 +109,16 @@ public class piece1 : UnityEngine.MonoBehaviour
 	// Sends the player's piece on the field back to its base slot.
 	public virtual void SendHome(int player, int field)
 	{
-		string[] array = new string[][] { null, this.gameScript.p1base, this.gameScript.p2base, this.gameScript.p3base, this.gameScript.p4base }[player];
-		GameObject[] array2 = GameObject.FindGameObjectsWithTag("P" + player);
-		for (int i = 0; i < array2.Length; i++)
+		string[] bases = new string[][] { null, this.gameScript.p1base, this.gameScript.p2base, this.gameScript.p3base, this.gameScript.p4base }[player];
+		GameObject[] pieces = GameObject.FindGameObjectsWithTag("P" + player);
+		for (int i = 0; i < pieces.Length; i++)
 		{
-			piece1 piece1 = (piece1)array2[i].GetComponent(typeof(piece1));
+			piece1 piece1 = (piece1)pieces[i].GetComponent(typeof(piece1));
 			if (piece1.pMode == 1 && piece1.GetField(piece1.road) == field)
 			{
 				piece1.pMode = 0;
 				piece1.road = 0;
-				piece1.transform.position = GameObject.Find(array[piece1.baseField]).transform.position;
+				piece1.transform.position = GameObject.Find(bases[piece1.baseField]).transform.position;
 			}
 		}
 	}
