@@ -235,11 +235,11 @@ public class LudoGame : UnityEngine.MonoBehaviour
 		this.cpuScript.isSelect = false;
 	}
 
-	public virtual void CheckThrowNo(int a)
+	public virtual void CheckThrowNo(int player)
 	{
 		int num = 0;
 		string text = null;
-		switch (a)
+		switch (player)
 		{
 		case 1:
 		{
